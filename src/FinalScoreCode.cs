@@ -25,6 +25,8 @@ public class FinalScoreCode : MonoBehaviour
 	{
 		xxx.AdjScale();
 		sendStatus=true;
+		if (!pubvar.ScoreAlreadySent)
+		{	StartCoroutine(SaveScoreToDB()); }
 	}
 	
 
