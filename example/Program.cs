@@ -7,7 +7,7 @@ using System.Reflection;
 
 public class Player
 {
-	public static Dictionary<string,Type> scenes=new Dictionary<string,Type>
+	static Dictionary<string,Type> scenes=new Dictionary<string,Type>
 	{
 		{"anasel",typeof(AnaSelCode)},
 		{"Confirm",typeof(Confirm)},
