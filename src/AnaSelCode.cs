@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AnaSelCode : MonoBehaviour 
 {
-	pubvar xxx=new pubvar();
+	pubvar myPubvar=new pubvar();
 
 	private string [] myTxt={"","","","","","",""}; 	
 
@@ -19,7 +19,7 @@ public class AnaSelCode : MonoBehaviour
 	void Start () 
 	{
 		pubvar.myScreenW=Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		
 		pubvar.anaSelectItem=0;		
 		pubvar.MyYNdiag=false;
@@ -149,7 +149,7 @@ public class AnaSelCode : MonoBehaviour
 		if (pubvar.MyYNdiag)
 		  {
 		 	pubvar.myMsg = pubvar.StrTable[168];
-		 	xxx.myDrawYNWin();
+		 	myPubvar.myDrawYNWin();
 		  }  
 		  
 		  if (pubvar.MyYesBtn)

@@ -5,7 +5,7 @@ public class Confirm : MonoBehaviour
 	public GUISkin	   testGUIskin;
 	public Texture2D   specIcon;
 	public Texture2D   p2Texture;
-	pubvar xxx=new pubvar();
+	pubvar myPubvar=new pubvar();
 	
 	private bool mychkbox;
 	
@@ -17,7 +17,7 @@ public class Confirm : MonoBehaviour
 	void Start () 
 	{
 		pubvar.myScreenW=Screen.width;
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		mychkbox=false;
 	}
 	

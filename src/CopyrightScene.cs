@@ -14,14 +14,14 @@ public class CopyrightScene : MonoBehaviour
 	public Texture2D   QRpub;
 	public Texture2D   QRWeChat;
 	public GUISkin	   testGUIskin;
-	pubvar xxx=new pubvar();
+	pubvar myPubvar=new pubvar();
 	GUIStyle guiStyle=new GUIStyle();
 	GUIStyle guiStyle2=new GUIStyle();
 	
 	// Use this for initialization
 	void Start () 
 	{
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		
 		myMsg3="";
 		pubvar.myMsg=pubvar.myTitle+pubvar.StrTable[57]+"\n"+pubvar.myTitle2+"\nhttp://www.sample-learning.example\nWeChat ID:SAMPLE-LEARN";

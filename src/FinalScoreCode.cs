@@ -4,7 +4,7 @@ using System.Collections;
 public class FinalScoreCode : MonoBehaviour 
 { 
     private bool sendStatus;
-	pubvar xxx=new pubvar();
+	pubvar myPubvar=new pubvar();
 	HHFtimer myTimer=new HHFtimer();
 	public string finalstr;
 
@@ -23,7 +23,7 @@ public class FinalScoreCode : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		xxx.AdjScale();
+		myPubvar.AdjScale();
 		sendStatus=true;
 		if (!pubvar.ScoreAlreadySent)
 		{	StartCoroutine(SaveScoreToDB()); }
@@ -207,8 +207,8 @@ public class FinalScoreCode : MonoBehaviour
 				{ 
 					string   zyz   =   pubvar.myTitlePath.Replace("\n"," "); 
 					string xpath=zyz+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG"; 
-					Application.CaptureScreenshot(xxx.pathForDocumentsFile(xpath));
-					myMsg2=myMsg2+ pubvar.StrTable[68]+xxx.pathForDocumentsFile("");	//<Report> is stored in documents folder.
+					Application.CaptureScreenshot(myPubvar.pathForDocumentsFile(xpath));
+					myMsg2=myMsg2+ pubvar.StrTable[68]+myPubvar.pathForDocumentsFile("");	//<Report> is stored in documents folder.
 				}
 				if (pubvar.xmode!=2) { myMsg2+=pubvar.StrTable[170];}
 
@@ -224,8 +224,8 @@ public class FinalScoreCode : MonoBehaviour
 						{ 
 							string   zyz   =   pubvar.myTitlePath.Replace("\n"," "); 
 							string xpath=zyz+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG"; 
-							Application.CaptureScreenshot(xxx.pathForDocumentsFile(xpath));
-							myMsg2=myMsg2+ pubvar.StrTable[68]+xxx.pathForDocumentsFile("");	//<Report> is stored in documents folder.
+							Application.CaptureScreenshot(myPubvar.pathForDocumentsFile(xpath));
+							myMsg2=myMsg2+ pubvar.StrTable[68]+myPubvar.pathForDocumentsFile("");	//<Report> is stored in documents folder.
 						}
 						if (pubvar.xmode!=2) { myMsg2+=pubvar.StrTable[170];}
 
