@@ -205,8 +205,8 @@ public class FinalScoreCode : MonoBehaviour
 				sendStatus=false;
 				if (pubvar.xmode==2) 
 				{ 
-					string   zyz   =   pubvar.myTitlePath.Replace("\n"," "); 
-					string xpath=zyz+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG"; 
+					string   titlePath   =   pubvar.myTitlePath.Replace("\n"," "); 
+					string xpath=titlePath+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG"; 
 					Application.CaptureScreenshot(myPubvar.pathForDocumentsFile(xpath));
 					myMsg2=myMsg2+ pubvar.StrTable[68]+myPubvar.pathForDocumentsFile("");	//<Report> is stored in documents folder.
 				}
@@ -222,8 +222,8 @@ public class FinalScoreCode : MonoBehaviour
 						sendStatus=false;
 						if (pubvar.xmode==2) 
 						{ 
-							string   zyz   =   pubvar.myTitlePath.Replace("\n"," "); 
-							string xpath=zyz+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG"; 
+							string   titlePath   =   pubvar.myTitlePath.Replace("\n"," "); 
+							string xpath=titlePath+pubvar.myServerDate+pubvar.myUserName+pubvar.myServerTime.Substring(0,2)+pubvar.myServerTime.Substring(3,2)+pubvar.myServerTime.Substring(6,2)+".PNG"; 
 							Application.CaptureScreenshot(myPubvar.pathForDocumentsFile(xpath));
 							myMsg2=myMsg2+ pubvar.StrTable[68]+myPubvar.pathForDocumentsFile("");	//<Report> is stored in documents folder.
 						}
@@ -267,20 +267,20 @@ public class FinalScoreCode : MonoBehaviour
 			if (tmp2.Length>4)
 			{
 				tmp2=tmp2.Substring(2,tmp2.Length-4);
-				string[] BBstr=tmp2.Split(","[0]);
+				string[] fields=tmp2.Split(","[0]);
 				for (int i=0;i<3;i++) 
 				{
-					BBstr[i]=BBstr[i].Substring(1,BBstr[i].Length-2);
+					fields[i]=fields[i].Substring(1,fields[i].Length-2);
 				}
-				BBstr[9]=BBstr[9].Substring(1,BBstr[9].Length-2);
+				fields[9]=fields[9].Substring(1,fields[9].Length-2);
 
-				pubvar.LastScrt1=int.Parse(BBstr[3]);
-				pubvar.LastScrt2=int.Parse(BBstr[4]);
-				pubvar.LastScrt3=int.Parse(BBstr[5]);
-				pubvar.LastScrt4=int.Parse(BBstr[6]);
-				pubvar.LastScrt5=int.Parse(BBstr[7]);
-				pubvar.LastScrt6=int.Parse(BBstr[8]);				
-				pubvar.LastScrSpt=BBstr[9];
+				pubvar.LastScrt1=int.Parse(fields[3]);
+				pubvar.LastScrt2=int.Parse(fields[4]);
+				pubvar.LastScrt3=int.Parse(fields[5]);
+				pubvar.LastScrt4=int.Parse(fields[6]);
+				pubvar.LastScrt5=int.Parse(fields[7]);
+				pubvar.LastScrt6=int.Parse(fields[8]);				
+				pubvar.LastScrSpt=fields[9];
 			}
 			else
 			{
