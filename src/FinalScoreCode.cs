@@ -57,17 +57,17 @@ public class FinalScoreCode : MonoBehaviour
 				if (pubvar.oxs[0,i]+pubvar.oxs[1,i]==pubvar.mypicknum-1)
 				{
 					finalstr=finalstr+pubvar.StrTable[58] +i+pubvar.StrTable[59] + "<color=blue>"+ 
-								string.Format("{0,3:###}", Mathf.RoundToInt((float)(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1))).ToString())
+								string.Format("{0,3:###}", Mathf.RoundToInt(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1)).ToString())
 								+"</color>"	+pubvar.StrTable[166]+pubvar.StrTable[60]+myTimer.timeStr(pubvar.oxs[2,i])+" ";
 					if (i==1) 
 					{
-						pass1=(Mathf.RoundToInt((float)(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1)))>=40);
+						pass1=(Mathf.RoundToInt(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1))>=40);
 						finalstr+= (pass1)? pubvar.StrTable[160]:pubvar.StrTable[161]; 
 					}
 					else
 					{
-						finalstr+= (Mathf.RoundToInt((float)(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1)))>=70)? pubvar.StrTable[160]:pubvar.StrTable[161];
-						pass5+=(Mathf.RoundToInt((float)(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1)))>=70)? 1:0;
+						finalstr+= (Mathf.RoundToInt(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1))>=70)? pubvar.StrTable[160]:pubvar.StrTable[161];
+						pass5+=(Mathf.RoundToInt(100*pubvar.oxs[0,i]/(pubvar.mypicknum-1))>=70)? 1:0;
 					}
 					
 					pubvar.oxs[0,0]+=pubvar.oxs[0,i];
@@ -215,9 +215,8 @@ public class FinalScoreCode : MonoBehaviour
 			}
 			else
 			{
-				string tmp=www.text;
 				myMsg2=pubvar.StrTable[67];
-				if (tmp[0]=='-') 
+				if (www.text[0]=='-') 
 					{
 						sendStatus=false;
 						if (pubvar.xmode==2) 
@@ -267,7 +266,7 @@ public class FinalScoreCode : MonoBehaviour
 			if (tmp2.Length>4)
 			{
 				tmp2=tmp2.Substring(2,tmp2.Length-4);
-				string[] fields=tmp2.Split(","[0]);
+				string[] fields=tmp2.Split(',');
 				for (int i=0;i<3;i++) 
 				{
 					fields[i]=fields[i].Substring(1,fields[i].Length-2);

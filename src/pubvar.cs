@@ -97,7 +97,7 @@ public class pubvar
 	{
 		for (int i=1;i<=6;i++)
 		{
-			grphData[i]=(toggleTxt[i]&&oxs[0,i]+oxs[1,i]==mypicknum-1)? Mathf.RoundToInt((float)(100*oxs[0,i]/(mypicknum-1))):0;
+			grphData[i]=(toggleTxt[i]&&oxs[0,i]+oxs[1,i]==mypicknum-1)? Mathf.RoundToInt(100*oxs[0,i]/(mypicknum-1)):0;
 		}
 	}
 }
